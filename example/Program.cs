@@ -1,9 +1,7 @@
 using System;
-using System.Globalization;
 using UnityEngine;
 
-// Does the engine's part: builds the scene the editor would hold, then plays the player's actions
-// from standard input, one a line: items P T R, enter, exit, click, wait SECONDS.
+// Does the engine's part: builds the scene, then plays the player's actions from standard input.
 public static class Program
 {
     public static Invocar BuildScene()
@@ -28,30 +26,21 @@ public static class Program
     {
         var altar = BuildScene();
         var player = GameObject.FindWithTag("Player");
+        var collider = player.GetComponent<Collider2D>();
         var items = GameObject.FindWithTag("GameController").GetComponent<GameController>();
         for (string line; (line = Console.ReadLine()) != null;)
         {
-            var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-            try
+            switch (line.Split(' ', StringSplitOptions.RemoveEmptyEntries))
             {
-                switch (words.Length > 0 ? words[0] : "")
-                {
-                    case "items":
-                        items.plumas = int.Parse(words[1]);
-                        items.totems = int.Parse(words[2]);
-                        items.reliquias = int.Parse(words[3]);
-                        break;
-                    case "enter": altar.gameObject.SendMessage("OnTriggerEnter2D", player.GetComponent<Collider2D>()); break;
-                    case "exit": altar.gameObject.SendMessage("OnTriggerExit2D", player.GetComponent<Collider2D>()); break;
-                    case "click": altar.gameObject.SendMessage("OnMouseDown"); break;
-                    case "wait": Engine.Wait(float.Parse(words[1], CultureInfo.InvariantCulture)); break;
-                    default: throw new FormatException();
-                }
-            }
-            catch (Exception e) when (e is FormatException or IndexOutOfRangeException or OverflowException)
-            {
-                Console.WriteLine("unknown: " + line);
-                continue;
+                case ["items", var p, var t, var r] when int.TryParse(p, out var plumas) && int.TryParse(t, out var totems)
+                    && int.TryParse(r, out var reliquias):
+                    (items.plumas, items.totems, items.reliquias) = (plumas, totems, reliquias);
+                    break;
+                case ["enter"]: altar.gameObject.SendMessage("OnTriggerEnter2D", collider); break;
+                case ["exit"]: altar.gameObject.SendMessage("OnTriggerExit2D", collider); break;
+                case ["click"]: altar.gameObject.SendMessage("OnMouseDown"); break;
+                case ["wait", var s] when float.TryParse(s, out var seconds): Engine.Wait(seconds); break;
+                default: Console.WriteLine("unknown: " + line); continue;
             }
             Console.WriteLine($"pasos {altar.pasos}, StopMovement {player.GetComponent<PlayerController>().StopMovement}, " +
                 $"lluvia {altar.lluvia.activeSelf}, PantallaFinal {altar.PantallaFinal.activeSelf}");
