@@ -1,6 +1,5 @@
-// A plain stand-in for the Unity engine, not Unity's code: only the members that src/ calls, and
-// the host's side (making objects, sending messages, letting game time pass, a fresh scene).
-// What the engine would show or play is written to standard output, one line each.
+// A plain stand-in for the Unity engine, not Unity's code: the members src/ calls, and the host's side.
+// What the engine would show or play is written to standard output.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -18,19 +17,14 @@ namespace UnityEngine
         static List<(float at, IEnumerator routine)> waiting = new();
         static float clock;
 
-        public static void NewScene()
-        {
-            objects.Clear();
-            waiting.Clear();
-            clock = 0;
-        }
+        public static void NewScene() => (objects, waiting, clock) = (new(), new(), 0);
 
         internal static void Run(IEnumerator routine)
         {
             if (routine.MoveNext()) waiting.Add((clock + ((WaitForSeconds)routine.Current).seconds, routine));
         }
 
-        // Lets the game clock run on by the given seconds, resuming each coroutine when its wait is over.
+        // Lets game time pass, resuming each coroutine when its wait is over.
         public static void Wait(float seconds)
         {
             float end = clock + seconds;
@@ -70,7 +64,7 @@ namespace UnityEngine
 
         public void SetActive(bool value) => activeSelf = value;
 
-        // Calls the named method, private or not, on each script of this object.
+        // Calls the named method, private or not, on each script.
         public void SendMessage(string methodName, object value = null)
         {
             foreach (var script in components.OfType<MonoBehaviour>())
@@ -90,10 +84,7 @@ namespace UnityEngine
 
     public class Collider2D : Component { }
 
-    public class Animator : Component
-    {
-        public void SetTrigger(string name) => Console.WriteLine($"{gameObject.tag}: {name}");
-    }
+    public class Animator : Component { public void SetTrigger(string name) => Console.WriteLine($"{tag}: {name}"); }
 
     public class AudioClip { public string name; }
 
@@ -104,9 +95,5 @@ namespace UnityEngine
 
     public static class Debug { public static void Log(object message) => Console.WriteLine(message); }
 
-    public class WaitForSeconds
-    {
-        public float seconds;
-        public WaitForSeconds(float seconds) => this.seconds = seconds;
-    }
+    public class WaitForSeconds(float seconds) { public float seconds = seconds; }
 }
