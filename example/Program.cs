@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 // Does the engine's part: builds the scene, then plays the player's actions from standard input.
@@ -39,7 +40,7 @@ public static class Program
                 case ["enter"]: altar.gameObject.SendMessage("OnTriggerEnter2D", collider); break;
                 case ["exit"]: altar.gameObject.SendMessage("OnTriggerExit2D", collider); break;
                 case ["click"]: altar.gameObject.SendMessage("OnMouseDown"); break;
-                case ["wait", var s] when float.TryParse(s, out var seconds): Engine.Wait(seconds); break;
+                case ["wait", var s] when float.TryParse(s, CultureInfo.InvariantCulture, out var seconds): Engine.Wait(seconds); break;
                 default: Console.WriteLine("unknown: " + line); continue;
             }
             Console.WriteLine($"pasos {altar.pasos}, StopMovement {player.GetComponent<PlayerController>().StopMovement}, " +
