@@ -69,7 +69,7 @@ public class Invocar : MonoBehaviour
         {
             // Both objects are looked up by tag on every accepted click, so the counts are the
             // ones at click time.
-            this.GameController = GameObject.FindWithTag("GameController");
+            GameController = GameObject.FindWithTag("GameController");
             Player = GameObject.FindWithTag("Player");
 
             plumas = GameController.GetComponent<GameController>().plumas;
